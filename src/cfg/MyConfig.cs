@@ -1,6 +1,5 @@
 namespace cfg
 {
-	using KairoLibrary;
     using kairo.common.cfg;
 
     public class MyConfig : kairo.common.cfg.Config

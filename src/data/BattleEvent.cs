@@ -1,12 +1,9 @@
 namespace data
 {
-    using KairoLibrary;
     using namasapp;
     using main;
-    using main.debug;
     using java.io;
     using java.util;
-    using java.lang;
     using kairo.unity.ui;
     using kairo.unity.util;
 

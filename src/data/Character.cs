@@ -1,7 +1,6 @@
 namespace data
 {
     using main;
-    using java.lang;
     using kairo.unity.ui;
     using namasapp;
     using kairo.unity.util;

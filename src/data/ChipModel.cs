@@ -1,7 +1,6 @@
 namespace data
 {
     using main;
-    using java.lang;
     using kairo.unity.ui;
     using kairo.unity.util;
     using namasapp;
