@@ -3,6 +3,7 @@
 namespace UnityEngine
 {
     using System;
+    using System.Collections;
     using System.IO;
 
     public enum RuntimePlatform
@@ -42,6 +43,19 @@ namespace UnityEngine
         public static void Log(object message)
         {
             Console.WriteLine(message);
+        }
+    }
+
+    public class MonoBehaviour
+    {
+        /// <summary>
+        /// Runs the coroutine to its end: every WWW here is done when made.
+        /// </summary>
+        public void StartCoroutine(IEnumerator routine)
+        {
+            while (routine.MoveNext())
+            {
+            }
         }
     }
 }

@@ -1,5 +1,5 @@
-// Replacement of the maker's framework (kairo.unity.ui): the current application, a stand-in for
-// the device's browser, and a stand-in for the renderer that records what it is asked to draw.
+// Replacement of the maker's framework (kairo.unity.ui): the current application, key input, a
+// stand-in for the device's browser, and a stand-in for the renderer that records what it is asked to draw.
 // The art is missing, so images are blank placeholders.
 namespace kairo.unity.ui
 {
@@ -25,6 +25,12 @@ namespace kairo.unity.ui
 
     public class Canvas
     {
+        public const int KEY_UP = 1;
+        public const int KEY_DOWN = 2;
+        public const int KEY_SOFT1 = 4;
+        public const int KEY_SOFT2 = 8;
+        public const int KEY_SELECT = 1048576;
+
         /// <summary>
         /// The url that the browser was last asked to open.
         /// </summary>
@@ -34,6 +40,21 @@ namespace kairo.unity.ui
         {
             lastUrl_ = url;
             Debug.Log("OpenBrowser " + url);
+        }
+
+        private int keyPulse_;
+
+        /// <summary>
+        /// The keys pressed in this frame, set by the host before each frame.
+        /// </summary>
+        public void SetKeyPulse(int keys)
+        {
+            keyPulse_ = keys;
+        }
+
+        public bool CheckKeyPulse(int key)
+        {
+            return (keyPulse_ & key) != 0;
         }
     }
 

@@ -1,4 +1,4 @@
-// Replacement of the maker's framework (kairo.unity.util): ints on the save streams.
+// Replacement of the maker's framework (kairo.unity.util): ints on the save streams, and a frame counter.
 namespace kairo.unity.util
 {
     using java.io;
@@ -24,6 +24,46 @@ namespace kairo.unity.util
                 value = (value << 8) | var_in.Read();
             }
             return value;
+        }
+    }
+
+    /// <summary>
+    /// Counts frames: every interval frames the flag flips and one pass is counted.
+    /// </summary>
+    public class Counter
+    {
+        private readonly int interval_;
+
+        private int count_;
+
+        private int passCount_;
+
+        private bool flag_;
+
+        public Counter(int interval)
+        {
+            interval_ = interval;
+        }
+
+        public void SetFlag(bool flag)
+        {
+            flag_ = flag;
+        }
+
+        public void BlinkCount()
+        {
+            if (++count_ < interval_)
+            {
+                return;
+            }
+            count_ = 0;
+            flag_ = !flag_;
+            passCount_++;
+        }
+
+        public int GetBlinkPassCount()
+        {
+            return passCount_;
         }
     }
 }

@@ -1,5 +1,4 @@
 using kairo.common.cfg;
-using kairo.unity.entity;
 using kairo.unity.graph;
 using kairo.unity.lib;
 using kairo.unity.ui;
