@@ -1,10 +1,10 @@
 using System;
-using System.Collections;
 using System.Linq;
 using data;
 using java.io;
 using kairo.unity.ui;
 using main;
+using scene;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -125,13 +125,9 @@ public class DataTests
     static StreamingData LoadBanWords(bool review)
     {
         GameDefines.ISForShenHe = review;
-        StreamingData sd = StreamingData.GetInstance();
-        IEnumerator load = sd.LoadBanWordData();
-        while (load.MoveNext())
-        {
-        }
+        new MainScene().Start();
         GameDefines.ISForShenHe = false;
-        return sd;
+        return StreamingData.GetInstance();
     }
 
     [Fact]
