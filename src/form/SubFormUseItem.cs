@@ -4,7 +4,7 @@ using game;
 
 namespace form {
 	/// <summary>
-	/// サブ画面周り: the use-item screen's constants, fields and start
+	/// The use-item screen's constants, fields and start.
 	/// </summary>
 	public partial class SubForm : MyFormBase {
 		public const int TYPE_SAVE_MENU = 13;
