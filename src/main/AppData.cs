@@ -41,7 +41,8 @@ namespace main
         public PlantData[] plantdata_;
         public Map map_;
 
-        private string[] softLabel_ = { string.Empty, string.Empty };
+        private string softLeft_ = string.Empty;
+        private string softRight_ = string.Empty;
 
         private HashSet<int> tutorials_ = new HashSet<int>();
 
@@ -167,7 +168,8 @@ namespace main
 
         public void SetSoftLabel(string left, string right)
         {
-            softLabel_ = new string[] { left, right };
+            softLeft_ = left;
+            softRight_ = right;
         }
 
         /// <summary>
@@ -175,8 +177,8 @@ namespace main
         /// </summary>
         public bool IsPushSoftLabel(int n)
         {
-            return (gc_.CheckKeyPulse(Canvas.KEY_SOFT1) && softLabel_[0] == softLabels_[n]) ||
-                (gc_.CheckKeyPulse(Canvas.KEY_SOFT2) && softLabel_[1] == softLabels_[n]);
+            return (gc_.CheckKeyPulse(Canvas.KEY_SOFT1) && softLeft_ == softLabels_[n]) ||
+                (gc_.CheckKeyPulse(Canvas.KEY_SOFT2) && softRight_ == softLabels_[n]);
         }
 
         public void PlaySe(int id)
