@@ -1,10 +1,12 @@
 using System;
+using System.IO;
 using System.Linq;
 using data;
 using java.io;
 using kairo.unity.ui;
 using main;
 using scene;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -102,6 +104,8 @@ public class DataTests
         chip.seb_ = -1;
         chip.Draw(g, 100, 200);
         Assert.Equal(2, g.calls_.Count);
+        chip.Frame();
+        Assert.Equal(2, chip.animFrame_);
 
         copy.Frame();
         Assert.Equal(1, copy.animFrame_);
@@ -143,6 +147,21 @@ public class DataTests
         Assert.Equal("**な**", masked);
         sd.ReplaceBanWord("こんにちは", out string clean);
         Assert.Equal("", clean);
+
+        string assets = Application.streamingAssetsPath;
+        Application.streamingAssetsPath = Directory.CreateTempSubdirectory().FullName;
+        try
+        {
+            File.WriteAllText(Path.Combine(Application.streamingAssetsPath, "banwords.txt"), "ばか 、\nあほ\n");
+            LoadBanWords(false);
+            Assert.True(sd.CheckIfHaveBanWord("ばかなあほ"));
+        }
+        finally
+        {
+            Directory.Delete(Application.streamingAssetsPath, true);
+            Application.streamingAssetsPath = assets;
+            LoadBanWords(false);
+        }
     }
 
     [Fact]

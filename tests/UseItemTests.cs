@@ -51,6 +51,7 @@ public class UseItemTests
         // good fit: helpful changes doubled, harmful ones halved
         UseItem(lab, 0);
         Assert.Equal((105, 60, 40, 5), Figures(lab));
+        Assert.Equal(2, ap_.item_[0].GetHaveNum());
 
         // club-limited with a bad fit: harmful changes dropped, helpful ones halved
         UseItem(lab, 1);

@@ -104,8 +104,12 @@ namespace data
 
         public void Frame()
         {
-            // Wraps the animation: with 4 frames, frame 3 steps to 0. Unlike Draw, this does not
-            // guard a negative seb_, and a sprite with 0 frames throws.
+            // Wraps the animation: with 4 frames, frame 3 steps to 0. As in Draw, a negative seb_
+            // means no sprite, so the frame stays; a sprite with 0 frames throws.
+            if (seb_ < 0)
+            {
+                return;
+            }
             animFrame_ = (animFrame_ + 1) % ap_.resChip_.seb[seb_].GetMaxFrame();
         }
 

@@ -51,8 +51,9 @@ namespace data
             if (!www.Equals(string.Empty) && !www.Equals(null))
             {
                 Debug.Log(www.text); 
-                // Entries in the word list are separated by the ideographic comma '、'.
-                banWords = www.text.Split('、'); 
+                // Entries in the word list are separated by the ideographic comma '、', and the
+                // spaces and line breaks around them are dropped.
+                banWords = www.text.Split('、', System.StringSplitOptions.TrimEntries); 
             }
 
 

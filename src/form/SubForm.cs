@@ -48,7 +48,7 @@ namespace form {
 						useItemNoEffect_ = false;
 						useItemBuildLvUp_ = false;
 						item.newFlag_ = 1;
-						item.AddNum(1);
+						item.AddNum(-1);
 						useItemStr_ = string.Empty;
 						// int.MinValue means no plant was found. Step 4 checks this before
 						// clearing findFlag_.
@@ -186,7 +186,7 @@ namespace form {
 					// The timer adds 157 per frame and passes 4096 on the 27th frame.
 					useItemKairo_[0] += 157;
 					if (4096 < useItemKairo_[0]) {
-						useItemKairo_[1] = 0;
+						useItemKairo_[0] = 0;
 						useItemKairo_[1] = 1;
 					}
 				}
@@ -482,7 +482,7 @@ namespace form {
 
 							if (i == 0 && useItemAddPoint_[i] < 0) // 電気代
 								dkBack = true;
-							else if (0 < useItemAddPoint_[i]) // それ以外
+							else if (i != 0 && 0 < useItemAddPoint_[i]) // それ以外
 								dkBack = true;
 						}
 
