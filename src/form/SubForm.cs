@@ -55,7 +55,7 @@ namespace form {
 						useItemFindSeed_ = int.MinValue;
 						useItemStep_ = 0;
 						useItemLvUpBlock_ = false;
-						useItemStateUpBuildFontHeight_ = TYPE_PLANET_LIST;
+						useItemStateUpBuildFontHeight_ = 20;
 						useItemStateUpBuildStr_ = string.Empty;
 
 						// effectを生き物と施設の効果で書き換え
@@ -252,7 +252,7 @@ namespace form {
 							// 変化がない場合
 							if (useState == STATE_NONE_RETURN) {
 								useItemNoEffect_ = true;
-								useItemNoneFrame_ = TYPE_PLANET_LIST;
+								useItemNoneFrame_ = 20;
 								useItemStep_ = 8;
 								return true;
 							}
@@ -274,7 +274,7 @@ namespace form {
 							if (useItemAddPoint_[i] == 0)
 								continue;
 
-							useItemUpDown_[i] = TYPE_PLANET_LIST;
+							useItemUpDown_[i] = 20;
 						}
 
 						// ステータスが何か上がる効果でないならネタ切れの音にする
@@ -304,7 +304,7 @@ namespace form {
 					if (downflag || skipFlag) {
 						for (int i = 0; i < useItemUpDown_.Length; i++) {
 							useItemUpDown_[i] = 0;
-							useItemUpDownOrg_[i] = TYPE_PLANET_LIST;
+							useItemUpDownOrg_[i] = 20;
 						}
 						// システム上セット
 						useItemStep_ = 4;
@@ -399,7 +399,7 @@ namespace form {
 							}
 						}
 						if (useItemNoEffect_)
-							if (ap_.ExeTutorial(TYPE_OPEN_PLANET))
+							if (ap_.ExeTutorial(34))
 								active_ = false;
 
 						// 実験施設の特定レベルになった時の会話
@@ -407,11 +407,11 @@ namespace form {
 						if (check.attribute_ == 5 && check.Lv_ == 12) {
 							if (check.id_ == 32) {
 								active_ = false;
-								ap_.ExeTutorial(TYPE_DIALOG_2);
+								ap_.ExeTutorial(55);
 							}
 							if (check.id_ == 35) {
 								active_ = false;
-								ap_.ExeTutorial(TYPE_MOVE_CAMERA);
+								ap_.ExeTutorial(56);
 							}
 							if (check.id_ == 38) {
 								active_ = false;
@@ -423,7 +423,7 @@ namespace form {
 						winExeState_ = 0;
 					}
 				} else if (useItemStep_ == 5) {
-					useItemFrame_ = (useItemFrame_ + 1) % ap_.resGame_.seb[TYPE_SAVE_MENU].GetMaxFrame();
+					useItemFrame_ = (useItemFrame_ + 1) % ap_.resGame_.seb[13].GetMaxFrame();
 					if (useItemFrame_ == 0 || skipFlag) {
 						//ムービー開始
 						ap_.PlaySe(35);
@@ -466,7 +466,7 @@ namespace form {
 
 						// アップグレード説明文
 						data.MapBlock check = workChip_.GetMapBlock();
-						useItemStateUpBuildFontHeight_ = TYPE_PLANET_LIST;
+						useItemStateUpBuildFontHeight_ = 20;
 						if (check.attribute_ == 5) {
 							useItemStateUpBuildStr_ = LT("住めるｶｲﾛくんの数が <co=25,25,255><0></co>体に増えた", check.homeCapacity_);
 						}
@@ -539,7 +539,7 @@ namespace form {
 						useItemFrame_ = 0;
 					}
 				} else if (useItemStep_ == 10) {
-					if (useItemStateUpBuildFontHeight_ == TYPE_PLANET_LIST || skipFlag)
+					if (useItemStateUpBuildFontHeight_ == 20 || skipFlag)
 						ap_.PlaySe(28);
 					// レベルアップしたものの説明文
 					useItemStateUpBuildFontHeight_--;

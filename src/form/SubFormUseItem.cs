@@ -4,15 +4,9 @@ using game;
 
 namespace form {
 	/// <summary>
-	/// The use-item screen's constants, fields and start.
+	/// The use-item screen's fields and start.
 	/// </summary>
 	public partial class SubForm : MyFormBase {
-		public const int TYPE_SAVE_MENU = 13;
-		public const int TYPE_PLANET_LIST = 20;
-		public const int TYPE_OPEN_PLANET = 34;
-		public const int TYPE_DIALOG_2 = 55;
-		public const int TYPE_MOVE_CAMERA = 56;
-
 		public Counter useItemdaiseikouBlink_;
 		public bool useItemNoEffect_;
 		public bool useItemBuildLvUp_;

@@ -25,7 +25,7 @@ namespace main
         public ResourceManager resChip_ = new ResourceManager(8);
         public ResourceManager resKairo_ = new ResourceManager(78);
         public ResourceManager resEffect_ = new ResourceManager(11);
-        public ResourceManager resGame_ = new ResourceManager(SubForm.TYPE_SAVE_MENU + 1);
+        public ResourceManager resGame_ = new ResourceManager(14);
 
         public Canvas gc_ = new Canvas();
         public GameForm frmGame_ = new GameForm();
