@@ -40,7 +40,7 @@ namespace form {
 				workInts_[1] = ret[1];
 
 				// 決定したらアイテムを適応
-				if (gc_.CheckKeyPulse(1048576) && workChip_ != null) {
+				if (gc_.CheckKeyPulse(Canvas.KEY_SELECT) && workChip_ != null) {
 					// とりあえず一つ選んだことにする
 					data.Item item = (data.Item)workVec_.ElementAt(workInts_[0]);
 					if (0 < item.GetHaveNum()) {
@@ -191,7 +191,7 @@ namespace form {
 					}
 				}
 
-				bool skipFlag = gc_.CheckKeyPulse(1048576);
+				bool skipFlag = gc_.CheckKeyPulse(Canvas.KEY_SELECT);
 
 				// フラッシュ／エフェクトのフェード演出
 				if (useItemStep_ == 0) {
@@ -508,7 +508,7 @@ namespace form {
 					}
 				} else if (useItemStep_ == 7) {
 					SetSoftLabel(AppData.softLabels_[0], AppData.softLabels_[3]);
-					if (gc_.CheckKeyPulse(1048576) || ap_.IsPushSoftLabel(3))
+					if (gc_.CheckKeyPulse(Canvas.KEY_SELECT) || ap_.IsPushSoftLabel(3))
 						winExeState_ = 0;
 				} else if (useItemStep_ == 8) {
 					useItemNoneFrame_--;
