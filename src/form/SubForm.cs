@@ -159,7 +159,7 @@ namespace form {
 
 							// 効果アップしたかしてないか
 							if (!useItemUpParamFlag_) {
-								// The flag is set if any change helps. The same rule sets dkBack
+								// The flag is set if any change helps. The same rule sets upParamFlag
 								// in step 5.
 								if (i == 0 && useItemAddPoint_[i] < 0) // 経費
 									useItemUpParamFlag_ = true;
@@ -475,18 +475,18 @@ namespace form {
 							useItemStateUpBuildStr_ = LT("1週間の生産体数が <co=25,25,255><0></co>体に増えた", check.createMax_);
 						}
 
-						bool dkBack = false;
+						bool upParamFlag = false;
 						for (int i = 0; i < useItemAddPoint_.Length; i++) {
 							if (useItemAddPoint_[i] == 0)
 								continue;
 
 							if (i == 0 && useItemAddPoint_[i] < 0) // 電気代
-								dkBack = true;
+								upParamFlag = true;
 							else if (i != 0 && 0 < useItemAddPoint_[i]) // それ以外
-								dkBack = true;
+								upParamFlag = true;
 						}
 
-						if (dkBack)
+						if (upParamFlag)
 							useItemKairo_ = new int[2];
 
 						useItemStep_ = 6;
