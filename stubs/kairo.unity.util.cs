@@ -8,20 +8,20 @@ namespace kairo.unity.util
         /// <summary>
         /// 4 bytes, high byte first.
         /// </summary>
-        public static void WriteInt(OutputStream var_out, int value)
+        public static void WriteInt(OutputStream output, int value)
         {
             for (int shift = 24; shift >= 0; shift -= 8)
             {
-                var_out.Write((value >> shift) & 0xFF);
+                output.Write((value >> shift) & 0xFF);
             }
         }
 
-        public static int ReadInt(InputStream var_in)
+        public static int ReadInt(InputStream input)
         {
             int value = 0;
             for (int i = 0; i < 4; i++)
             {
-                value = (value << 8) | var_in.Read();
+                value = (value << 8) | input.Read();
             }
             return value;
         }

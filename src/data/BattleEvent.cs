@@ -98,14 +98,14 @@ namespace data
         /// Only exeNum_ is saved. type_, infinity_ and script_ come from the packed text on Load.
         /// UnPack must read exactly what Pack writes.
         /// </summary>
-        public void Pack(OutputStream var_out)
+        public void Pack(OutputStream output)
         {
-            StreamUtil.WriteInt(var_out, exeNum_);
+            StreamUtil.WriteInt(output, exeNum_);
         }
 
-        public void UnPack(InputStream var_in)
+        public void UnPack(InputStream input)
         {
-            exeNum_ = StreamUtil.ReadInt(var_in);
+            exeNum_ = StreamUtil.ReadInt(input);
         }
 
         /// <summary>

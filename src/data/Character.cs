@@ -259,20 +259,20 @@ namespace data
         /// Save order is knowledge, nextKnowledge, satisfaction, nextSatisfaction. UnPack reads in
         /// the same order, and both must change together.
         /// </summary>
-        public void Pack(OutputStream var_out)
+        public void Pack(OutputStream output)
         {
-            StreamUtil.WriteInt(var_out, knowledge_);
-            StreamUtil.WriteInt(var_out, nextKnowledge_);
-            StreamUtil.WriteInt(var_out, satisfaction_);
-            StreamUtil.WriteInt(var_out, nextSatisfaction_);
+            StreamUtil.WriteInt(output, knowledge_);
+            StreamUtil.WriteInt(output, nextKnowledge_);
+            StreamUtil.WriteInt(output, satisfaction_);
+            StreamUtil.WriteInt(output, nextSatisfaction_);
         }
 
-        public void UnPack(InputStream var_in)
+        public void UnPack(InputStream input)
         {
-            knowledge_ = StreamUtil.ReadInt(var_in);
-            nextKnowledge_ = StreamUtil.ReadInt(var_in);
-            satisfaction_ = StreamUtil.ReadInt(var_in);
-            nextSatisfaction_ = StreamUtil.ReadInt(var_in);
+            knowledge_ = StreamUtil.ReadInt(input);
+            nextKnowledge_ = StreamUtil.ReadInt(input);
+            satisfaction_ = StreamUtil.ReadInt(input);
+            nextSatisfaction_ = StreamUtil.ReadInt(input);
         }
     }
 }

@@ -87,14 +87,14 @@ namespace data
         /// <summary>
         /// Only the animation frame is saved. Everything else comes from the packed text.
         /// </summary>
-        public void Pack(OutputStream var_out)
+        public void Pack(OutputStream output)
         {
-            StreamUtil.WriteInt(var_out, animFrame_);
+            StreamUtil.WriteInt(output, animFrame_);
         }
 
-        public void UnPack(InputStream var_in)
+        public void UnPack(InputStream input)
         {
-            animFrame_ = StreamUtil.ReadInt(var_in);
+            animFrame_ = StreamUtil.ReadInt(input);
         }
 
         public Seb GetSeb()
