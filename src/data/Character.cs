@@ -110,10 +110,10 @@ namespace data
 
 
             // This branch draws parts in list order. The other branch draws the same list in
-            // reverse, so draw order depends on pose and age. The literal 3 here equals AGE_OLD.
-            if (sebID < 4 || (sebID == 8 && age != AGE_OLD) || age == AGE_NONE ||
-                sebID == 9 || (sebID == 6 && age != 3) ||
-                (sebID == 5 && age == 3) || (sebID == 4 && age == 3) || (sebID == 7 && age == 3))
+            // reverse, so draw order depends on pose and age.
+            if (sebID < 4 || (sebID == 8 && age != AGE_OLD) || age == AGE_NONE || sebID == 9 ||
+                (sebID == 6 && age != AGE_OLD) || (sebID == 5 && age == AGE_OLD) ||
+                (sebID == 4 && age == AGE_OLD) || (sebID == 7 && age == AGE_OLD))
             {
                 // Clamps frame to the last frame: with 4 frames, frame 7 draws frame 3. A negative
                 // frame is not clamped.
@@ -128,8 +128,8 @@ namespace data
                     int[] draw = draws[i];
                     Image[] img = ap_.resBody_.img;
                     int num = body;
-                    int HairAdjY = 0;
-                    int no = 0;
+                    int hairAdjY = 0;
+                    int hairAdjX = 0;
                     // Parts with a negative swap id are not drawn.
                     if (draw[PARTS_SWAP_ID] >= 0)
                     {
@@ -139,46 +139,46 @@ namespace data
                             img = ap_.resHead_.img;
                             if (age == AGE_CHILD)
                             {
-                                HairAdjY = HAIR_ADJ_CHILD;
+                                hairAdjY = HAIR_ADJ_CHILD;
                             }
 
                             if (age == AGE_ADULT)
                             {
-                                HairAdjY = HAIR_ADJ_ADULT;
+                                hairAdjY = HAIR_ADJ_ADULT;
                                 // Adult hair shifts x by +1 in pose 1 and by -1 in pose 2. It also
                                 // moves down 1.
                                 if (sebID == 1)
                                 {
-                                    no = HAIR_ADJ_FRONT;
+                                    hairAdjX = HAIR_ADJ_FRONT;
                                 }
 
                                 if (sebID == 2)
                                 {
-                                    no = -HAIR_ADJ_FRONT;
+                                    hairAdjX = -HAIR_ADJ_FRONT;
                                 }
                             }
 
                             if (age == AGE_OLD)
                             {
-                                HairAdjY = HAIR_ADJ_CHILD;
+                                hairAdjY = HAIR_ADJ_CHILD;
                                 if (sebID < 4 || sebID == 9)
                                 {
                                     // Old hair drops 3 only for parts whose image y is -26 in
                                     // poses below 4 or pose 9. Otherwise it drops 2.
                                     if (draw[PARTS_IMG_Y] == -26)
                                     {
-                                        HairAdjY = HAIR_ADJ_OLD;
+                                        hairAdjY = HAIR_ADJ_OLD;
                                     }
                                 }
 
                             }
                             if (age == AGE_BABY)
                             {
-                                HairAdjY = HAIR_ADJ_CHILD;
+                                hairAdjY = HAIR_ADJ_CHILD;
                             }
                         }
-                        g.DrawImage(img[num], x + draw[PARTS_IMG_X] + no,
-                          y + draw[PARTS_IMG_Y] + HairAdjY, draw[PARTS_WIDTH],
+                        g.DrawImage(img[num], x + draw[PARTS_IMG_X] + hairAdjX,
+                          y + draw[PARTS_IMG_Y] + hairAdjY, draw[PARTS_WIDTH],
                           draw[PARTS_HEIGHT], draw[PARTS_X],
                           draw[PARTS_Y]);
                     }
@@ -194,11 +194,11 @@ namespace data
                 int[][] draws = res.seb[sebID].GetSprites(frame);
                 // Iterates from the last part to the first, so the first part in the list is
                 // painted last and ends on top.
-                for (int start = draws.Length - 1; 0 <= start; start--)
+                for (int i = draws.Length - 1; 0 <= i; i--)
                 {
-                    int[] draw = draws[start];
+                    int[] draw = draws[i];
                     Image[] img = ap_.resBody_.img;
-                    int no = 0;
+                    int hairAdjY = 0;
                     int num = body;
                     if (draw[PARTS_SWAP_ID] >= 0)
                     {
@@ -210,26 +210,26 @@ namespace data
                             // shift.
                             if (age == AGE_CHILD)
                             {
-                                no = HAIR_ADJ_CHILD;
+                                hairAdjY = HAIR_ADJ_CHILD;
                             }
 
                             if (age == AGE_ADULT)
                             {
-                                no = HAIR_ADJ_ADULT;
+                                hairAdjY = HAIR_ADJ_ADULT;
                             }
 
                             if (age == AGE_OLD)
                             {
-                                no = HAIR_ADJ_CHILD;
+                                hairAdjY = HAIR_ADJ_CHILD;
                             }
 
                             if (age == AGE_BABY)
                             {
-                                no = HAIR_ADJ_CHILD;
+                                hairAdjY = HAIR_ADJ_CHILD;
                             }
                         }
                         g.DrawImage(img[num], x + draw[PARTS_IMG_X],
-                          y + draw[PARTS_IMG_Y] + no, draw[PARTS_WIDTH],
+                          y + draw[PARTS_IMG_Y] + hairAdjY, draw[PARTS_WIDTH],
                           draw[PARTS_HEIGHT], draw[PARTS_X],
                           draw[PARTS_Y]);
                     }
