@@ -18,14 +18,14 @@ namespace cfg
         /// flag derived from them. These values are fixed at type load, and changing DEBUG later
         /// does not update them.
         /// </summary>
-        public static bool COUNT_ENABLE = !DEBUG ? false : true;
+        public static bool COUNT_ENABLE = DEBUG;
         
-        public static bool PRINT = !DEBUG ? false : true;
+        public static bool PRINT = DEBUG;
         
         /// <summary>
         /// True only when DEBUG is on and PTW is off.
         /// </summary>
-        public static bool USE_UNUSE_CHECK = !DEBUG ? false : !PTW;
+        public static bool USE_UNUSE_CHECK = DEBUG && !PTW;
         
         /// <summary>
         /// 言語設定 -1 システム依存
@@ -87,19 +87,16 @@ namespace cfg
         /// <summary>
         /// デバッグコマンドの有効化
         /// </summary>
-        public static bool DEBUG_CMD = !DEBUG ? false : true;
+        public static bool DEBUG_CMD = DEBUG;
         
         /// <summary>
         /// デバック情報の表示
         /// </summary>
-        public static bool SHOW_DEBUG = !DEBUG ? false : !PTW;
+        public static bool SHOW_DEBUG = DEBUG && !PTW;
         
-        public static bool SHOW_FPS = !DEBUG ? false : !PTW;
+        public static bool SHOW_FPS = DEBUG && !PTW;
         
-        /// <summary>
-        /// This is false whatever DEBUG is.
-        /// </summary>
-        public static bool SHOW_MEM = !DEBUG ? false : false;
+        public static bool SHOW_MEM = false;
         
         public static bool QUALITY_DOWN_DRAW = true;
         
