@@ -79,11 +79,10 @@ namespace data
 
                 if (oldWord.Contains(word))
                 {
-                    int c = word.ToCharArray().Length;
                     string s = string.Empty; 
 
 
-                    for (int i = 0; i < c; ++i)
+                    for (int i = 0; i < word.Length; ++i)
                         s += "*";
 
                     newWord = (newWord.Length > 0 ? newWord : oldWord).Replace(word, s);
