@@ -67,19 +67,19 @@ namespace data
         /// </summary>
         public static ChipModel Load(string dat)
         {
-            ChipModel Chip = new ChipModel();
+            ChipModel chip = new ChipModel();
             StringUtilEx.SetStrStream(dat);
-            Chip.id_ = StringUtilEx.GetStrStreamInt();
-            Chip.tag_ = string.Empty;
+            chip.id_ = StringUtilEx.GetStrStreamInt();
+            chip.tag_ = string.Empty;
 
-            Chip.seb_ = StringUtilEx.GetStrStreamInt();
-            Chip.road_ = StringUtilEx.GetStrStreamInt(); 
-            Chip.fenceID_ = StringUtilEx.GetStrStreamInt();
+            chip.seb_ = StringUtilEx.GetStrStreamInt();
+            chip.road_ = StringUtilEx.GetStrStreamInt(); 
+            chip.fenceID_ = StringUtilEx.GetStrStreamInt();
 
-            Chip.gate_ = (sbyte)StringUtilEx.GetStrStreamInt();
-            Chip.field_ = (sbyte)StringUtilEx.GetStrStreamInt();
+            chip.gate_ = (sbyte)StringUtilEx.GetStrStreamInt();
+            chip.field_ = (sbyte)StringUtilEx.GetStrStreamInt();
             StringUtilEx.CloseStrStream();
-            return Chip;
+            return chip;
 
 
         }
